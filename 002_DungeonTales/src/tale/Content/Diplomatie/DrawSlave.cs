@@ -119,6 +119,16 @@ namespace Diplomatie
             batch.Draw(image, pos, rect, c, rot, Vector2.Zero, G.viewportScale * scale * G.masterScale, SpriteEffects.None, 0);
         }
 
+        public void draw(SpriteBatch batch, Texture2D image, Vector2 pos, Color c)
+        {
+            draw(batch, image, pos, c, 1, 0);
+        }
+
+        public void draw(SpriteBatch batch, Texture2D image, Vector2 pos, Color c, float scale)
+        {
+            draw(batch, image, pos, c, scale, 0);
+        }
+
         public void draw(SpriteBatch batch, Texture2D image, Vector2 pos, Color c, float scale, float rot)
         {
             setParam(c, scale, rot);

@@ -5,6 +5,14 @@ using Microsoft.Xna.Framework.Media;
 
 namespace Diplomatie
 {
+    // Effets joués par leur nom : les numéros sont ceux de Fx dans load
+    enum Sound
+    {
+        @lock = 4, // boom : une serrure brisée
+        fall = 5,  // trap : chute dans un piège
+        gong = 6   // sleep : le gong de la nuit
+    }
+
     class SoundManager
     {
         Data D;

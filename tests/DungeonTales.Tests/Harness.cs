@@ -1,0 +1,109 @@
+using System;
+using System.IO;
+using System.Reflection;
+using System.Runtime.InteropServices;
+using Microsoft.Xna.Framework;
+using Xunit;
+
+// MonoGame n'accepte qu'un Game à la fois
+[assembly: CollectionBehavior(DisableTestParallelization = true)]
+
+namespace Diplomatie
+{
+    /// <summary>
+    /// Manette virtuelle SDL : GamePad.GetState la voit comme une manette branchée
+    /// </summary>
+    public class Pad
+    {
+        const string SDL = "libSDL2-2.0.so.0";
+        [DllImport(SDL)] static extern int SDL_JoystickAttachVirtual(int type, int naxes, int nbuttons, int nhats);
+        [DllImport(SDL)] static extern IntPtr SDL_JoystickOpen(int index);
+        [DllImport(SDL)] static extern int SDL_JoystickSetVirtualButton(IntPtr joystick, int button, byte value);
+        [DllImport(SDL)] static extern int SDL_JoystickSetVirtualAxis(IntPtr joystick, int axis, short value);
+
+        public const int A = 0, B = 1, X = 2, Y = 3, Back = 4, Start = 6, LB = 9, RB = 10, Up = 11, Down = 12, Left = 13, Right = 14;
+        readonly IntPtr joystick;
+
+        public Pad()
+        {
+            joystick = SDL_JoystickOpen(SDL_JoystickAttachVirtual(1, 6, 15, 0));
+        }
+
+        public void Set(int button, bool down)
+        {
+            SDL_JoystickSetVirtualButton(joystick, button, (byte)(down ? 1 : 0));
+        }
+
+        public void Stick(short x, short y)
+        {
+            SDL_JoystickSetVirtualAxis(joystick, 0, x);
+            SDL_JoystickSetVirtualAxis(joystick, 1, y);
+        }
+    }
+
+    /// <summary>
+    /// Le jeu tel que Program le lance (Game1, FirstInit), avancé image par image (16 ms chacune)
+    /// comme Game.Tick le fait : événements SDL, DoUpdate, DoDraw
+    /// </summary>
+    class TestGame : Game1
+    {
+        public readonly Pad[] pads;
+        readonly MethodInfo pumpEvents, doUpdate, doDraw;
+        readonly object platform;
+        TimeSpan total;
+
+        public TestGame(int padNb = 1)
+        {
+            // la sauvegarde va dans un dossier à part
+            string data = Path.Combine(Path.GetTempPath(), "DungeonTales.Tests." + Guid.NewGuid().ToString("N"));
+            Environment.SetEnvironmentVariable("XDG_DATA_HOME", data);
+            FirstInit();
+            RunOneFrame();
+            platform = typeof(Game).GetField("Platform", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(this);
+            pumpEvents = platform.GetType().GetMethod("SdlRunLoop", BindingFlags.NonPublic | BindingFlags.Instance);
+            doUpdate = typeof(Game).GetMethod("DoUpdate", BindingFlags.NonPublic | BindingFlags.Instance);
+            doDraw = typeof(Game).GetMethod("DoDraw", BindingFlags.NonPublic | BindingFlags.Instance);
+            pads = new Pad[padNb];
+            for (int i = 0; i < padNb; i++)
+                pads[i] = new Pad();
+            Step(2);
+        }
+
+        internal Data D
+        {
+            get { return (Data)typeof(Game1).GetField("D", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(this); }
+        }
+
+        public bool exitAsked
+        {
+            get { return (bool)typeof(Game).GetField("_shouldExit", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(this); }
+        }
+
+        public void Step(int frames = 1, int ms = 16)
+        {
+            for (int i = 0; i < frames; i++)
+            {
+                pumpEvents.Invoke(platform, null);
+                GameTime time = new GameTime(total, TimeSpan.FromMilliseconds(ms));
+                total += TimeSpan.FromMilliseconds(ms);
+                doUpdate.Invoke(this, new object[] { time });
+                doDraw.Invoke(this, new object[] { time });
+            }
+        }
+
+        public void Press(int button, int player = 0)
+        {
+            pads[player].Set(button, true);
+            Step(2);
+            pads[player].Set(button, false);
+            Step(2);
+        }
+
+        /// <summary>Passe le logo jusqu'à l'écran "Press A", puis A : le menu principal</summary>
+        public void ToMenu()
+        {
+            Step(300);
+            Press(Pad.A);
+        }
+    }
+}

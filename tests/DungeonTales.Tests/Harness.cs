@@ -99,11 +99,100 @@ namespace Diplomatie
             Step(2);
         }
 
+        public void Hold(int button, int frames, int player = 0)
+        {
+            pads[player].Set(button, true);
+            Step(frames);
+            pads[player].Set(button, false);
+            Step(2);
+        }
+
+        /// <summary>Effets sonores en cours (la réserve de SoundEffect de MonoGame)</summary>
+        public int soundsPlaying
+        {
+            get
+            {
+                Type pool = typeof(Microsoft.Xna.Framework.Audio.SoundEffect).Assembly.GetType("Microsoft.Xna.Framework.Audio.SoundEffectInstancePool");
+                return ((System.Collections.ICollection)pool.GetField("_playingInstances", BindingFlags.NonPublic | BindingFlags.Static).GetValue(null)).Count;
+            }
+        }
+
         /// <summary>Passe le logo jusqu'à l'écran "Press A", puis A : le menu principal</summary>
         public void ToMenu()
         {
             Step(300);
             Press(Pad.A);
+        }
+
+        /// <summary>Story, New game : la partie commence en pause, A la lance</summary>
+        public void NewStory()
+        {
+            ToMenu();
+            Press(Pad.A);
+            Press(Pad.A);
+            Press(Pad.A);
+        }
+
+        /// <summary>Random depuis le menu, puis A pour sortir de la pause</summary>
+        public void NewRandom()
+        {
+            ToMenu();
+            Press(Pad.Down);
+            Press(Pad.A);
+            Press(Pad.A);
+        }
+
+        /// <summary>
+        /// Tutoriel : le premier pas ouvre le dialogue 16, les zombis tués (persos 7 à 13) donnent le
+        /// dialogue 18, puis A devant le lit (6,31) lance la nuit, qui passe au héros 3 et sauve
+        /// </summary>
+        public void TutorialNight()
+        {
+            NewStory();
+            Hold(Pad.Right, 5);
+            Press(Pad.A);
+            Press(Pad.A);
+            Press(Pad.A);
+            for (int i = 7; i <= 13; i++)
+                D.getPerso().setLife(i, 0);
+            Step(2);
+            Press(Pad.A);
+            Press(Pad.A);
+            Press(Pad.A);
+            Press(Pad.A);
+            Step(180);
+        }
+
+        /// <summary>Mode aléatoire : le héros va sous l'escalier de la carte, se tourne vers lui et appuie sur A</summary>
+        public void TakeStair()
+        {
+            Map map = D.getMap();
+            for (int i = 0; i < mapSize.X; i++)
+                for (int j = 0; j < mapSize.Y - 1; j++)
+                    if (map.getGround(new Point(i, j)) == 8 && map.isFree(new Point(i, j + 1)))
+                    {
+                        D.teleport(D.actualHero[0], new Point(i, j + 1));
+                        Press(Pad.Up);
+                        Press(Pad.A);
+                        return;
+                    }
+        }
+
+        /// <summary>Le premier monstre en vie (camp 2)</summary>
+        public int monster
+        {
+            get
+            {
+                int m = 4;
+                while (!D.getPerso().isAlive(m) || D.getPerso().getCamp(m) != 2)
+                    m++;
+                return m;
+            }
+        }
+
+        public string saveFile
+        {
+            get { return Path.Combine(Environment.GetEnvironmentVariable("XDG_DATA_HOME"), gameName, "DungeonTales.sav"); }
         }
     }
 }

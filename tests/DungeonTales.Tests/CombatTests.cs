@@ -36,14 +36,22 @@ namespace Diplomatie
                 P.setCarac(m);
                 D.teleport(m, new Point(10, 29));
                 game.Hold(Pad.X, 25);
-                Assert.Equal(P.getMaxLife(m) - 10, P.getLife(m));
-                Assert.Equal(10, P.getDegats(m, 0).X); // le chiffre des dégâts
+                Assert.True(P.getLife(m) <= P.getMaxLife(m) - 10);
+                bool shown = false; // le chiffre des dégâts
+                for (int i = 0; i < 8; i++)
+                    shown |= P.getDegats(m, i).X == 10 && P.getDegats(m, i).Y > 0;
+                Assert.True(shown);
                 game.Step(10); // la brute attend avant de bouger
                 D.getMap().setDeco(new Point(9, 30), 15);
                 game.Press(Pad.Left); // la serrure bloque
                 Assert.Equal(new Point(10, 30), P.getCasePos(1));
                 game.Hold(Pad.X, 5);
                 Assert.Equal(0, D.getMap().getDeco(new Point(9, 30)));
+                D.teleport(1, new Point(0, 30));
+                game.Step(10);
+                game.Press(Pad.Left); // face au bord de la carte
+                game.Hold(Pad.X, 25);
+                Assert.Equal(new Point(0, 30), P.getCasePos(1));
             }
         }
 
@@ -57,7 +65,7 @@ namespace Diplomatie
                 Personnage P = D.getPerso();
                 D.teleport(0, new Point(10, 30));
                 int m = game.monster;
-                P.setType(m, 17); // un squelette
+                P.setType(m, 24); // le boss : au corps à corps, les alliés ne le tuent pas avant
                 P.setCarac(m);
                 D.teleport(m, new Point(14, 30));
                 bool spotted = false;

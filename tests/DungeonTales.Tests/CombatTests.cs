@@ -89,9 +89,7 @@ namespace Diplomatie
                 Personnage P = D.getPerso();
                 D.getMap().setTrap(new Point(5, 32), 1);
                 game.Hold(Pad.Down, 5); // premier pas : dialogue 16
-                game.Press(Pad.A);
-                game.Press(Pad.A);
-                game.Press(Pad.A);
+                game.ReadDialogue();
                 game.Hold(Pad.Down, 20);
                 Assert.Equal(new Point(5, 32), P.getCasePos(0));
                 Assert.Equal(P.getMaxLife(0) - 4, P.getLife(0));

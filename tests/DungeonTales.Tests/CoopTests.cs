@@ -15,16 +15,11 @@ namespace Diplomatie
                 Assert.Equal(1, D.actualHero[0]);
                 game.Press(Pad.LB);
                 Assert.Equal(0, D.actualHero[0]);
-                for (int i = 0; i < 100 && !D.friend; i++)
-                    game.Step();
-                Assert.True(D.friend); // "Press 'Start' to join"
-                game.Press(Pad.Start, 1);
+                game.Join();
                 Assert.True(D.playing[1]);
                 Assert.NotEqual(D.actualHero[0], D.actualHero[1]);
                 Assert.Equal(45, D.dialogue);
-                game.Press(Pad.A);
-                game.Press(Pad.A);
-                game.Press(Pad.A);
+                game.ReadDialogue();
                 int ally = D.actualHero[1];
                 game.Press(Pad.RB, 1);
                 Assert.NotEqual(ally, D.actualHero[1]);
@@ -39,12 +34,8 @@ namespace Diplomatie
             {
                 game.NewRandom();
                 Data D = game.D;
-                for (int i = 0; i < 100 && !D.friend; i++)
-                    game.Step();
-                game.Press(Pad.Start, 1);
-                game.Press(Pad.A);
-                game.Press(Pad.A);
-                game.Press(Pad.A);
+                game.Join();
+                game.ReadDialogue();
                 for (int i = 0; i < 4; i++)
                     if (i != D.actualHero[1])
                         D.getPerso().setLife(i, 0);
@@ -91,12 +82,8 @@ namespace Diplomatie
                 game.Press(Pad.LB);
                 Assert.False(game.godMode);
                 game.Press(Pad.A);
-                for (int i = 0; i < 100 && !D.friend; i++)
-                    game.Step();
-                game.Press(Pad.Start, 1);
-                game.Press(Pad.A);
-                game.Press(Pad.A);
-                game.Press(Pad.A);
+                game.Join();
+                game.ReadDialogue();
                 game.Press(Pad.Start, 1);
                 Assert.True(game.pause);
                 game.Press(Pad.Back, 1);

@@ -117,6 +117,22 @@ namespace Diplomatie
             }
         }
 
+        /// <summary>Les trois pages d'un dialogue</summary>
+        public void ReadDialogue()
+        {
+            Press(Pad.A);
+            Press(Pad.A);
+            Press(Pad.A);
+        }
+
+        /// <summary>Quand un allié est libre ("Press 'Start' to join"), Start sur la deuxième manette</summary>
+        public void Join()
+        {
+            for (int i = 0; i < 100 && !D.friend; i++)
+                Step();
+            Press(Pad.Start, 1);
+        }
+
         /// <summary>Passe le logo jusqu'à l'écran "Press A", puis A : le menu principal</summary>
         public void ToMenu()
         {
@@ -150,32 +166,30 @@ namespace Diplomatie
         {
             NewStory();
             Hold(Pad.Right, 5);
-            Press(Pad.A);
-            Press(Pad.A);
-            Press(Pad.A);
+            ReadDialogue();
             for (int i = 7; i <= 13; i++)
                 D.getPerso().setLife(i, 0);
             Step(2);
-            Press(Pad.A);
-            Press(Pad.A);
-            Press(Pad.A);
+            ReadDialogue();
             Press(Pad.A);
             Step(180);
         }
 
-        /// <summary>Mode aléatoire : le héros va sous l'escalier de la carte, se tourne vers lui et appuie sur A</summary>
+        /// <summary>Mode aléatoire : le héros va à côté d'un escalier, se tourne vers lui et appuie sur A</summary>
         public void TakeStair()
         {
             Map map = D.getMap();
+            int[] toward = { Pad.Up, Pad.Right, Pad.Left, Pad.Down }; // depuis la case voisine 0 (dessous), 1, 2, 3
             for (int i = 0; i < mapSize.X; i++)
-                for (int j = 0; j < mapSize.Y - 1; j++)
-                    if (map.getGround(new Point(i, j)) == 8 && map.isFree(new Point(i, j + 1)))
-                    {
-                        D.teleport(D.actualHero[0], new Point(i, j + 1));
-                        Press(Pad.Up);
-                        Press(Pad.A);
-                        return;
-                    }
+                for (int j = 0; j < mapSize.Y; j++)
+                    for (int dir = 0; dir < 4; dir++)
+                        if (map.getGround(new Point(i, j)) == 8 && map.isFree(map.getVoisin(new Point(i, j), dir)))
+                        {
+                            D.teleport(D.actualHero[0], map.getVoisin(new Point(i, j), dir));
+                            Press(toward[dir]);
+                            Press(Pad.A);
+                            return;
+                        }
         }
 
         /// <summary>Le premier monstre en vie (camp 2)</summary>

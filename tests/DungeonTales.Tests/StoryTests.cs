@@ -56,9 +56,7 @@ namespace Diplomatie
                 game.Hold(Pad.Up, 3); // Lear sur (17,20) : événement 99
                 Assert.Equal(20, D.dialogue);
                 Assert.Equal(new Point(4, 25), D.getPerso().getCasePos(14));
-                game.Press(Pad.A);
-                game.Press(Pad.A);
-                game.Press(Pad.A);
+                game.ReadDialogue();
                 game.Hold(Pad.Up, 55); // jusqu'à la rangée 17
                 game.Hold(Pad.Left, 300); // jusqu'à (4,17) : événement 100
                 Assert.Equal(21, D.dialogue);

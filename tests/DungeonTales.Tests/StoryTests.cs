@@ -63,6 +63,25 @@ namespace Diplomatie
                 Assert.Equal(1, D.getPerso().getCamp(14));
             }
         }
+
+        [Fact]
+        public void A_turns_the_chapter_screens_until_the_chapter_ends()
+        {
+            using (TestGame game = new TestGame())
+            {
+                game.NewStory();
+                Data D = game.D;
+                D.setChapterAnim(0); // ce que fait l'événement 98 pour Rabia
+                for (int i = 0; i < 5; i++)
+                    game.Press(Pad.A);
+                Assert.Equal(5, D.chapterAnim);
+                game.Press(Pad.A);
+                Assert.Equal(-1, D.chapterAnim); // fin du premier rendez-vous
+                D.setChapterAnim(8); // la fin de la version d'essai
+                game.Press(Pad.A);
+                Assert.Equal(-1, D.chapterAnim);
+            }
+        }
     }
 
     public class LoadTests

@@ -31,10 +31,7 @@ namespace Diplomatie
                 Assert.Equal(1, D.actualHero[0]);
                 D.teleport(1, new Point(10, 30));
                 P.setDirection(1, 3);
-                int m = game.monster;
-                P.setType(m, 23); // l'archive ne bouge pas
-                P.setCarac(m);
-                D.teleport(m, new Point(10, 29));
+                int m = game.PlaceMonster(23, new Point(10, 29)); // l'archive ne bouge pas
                 game.Hold(Pad.X, 25);
                 Assert.True(P.getLife(m) <= P.getMaxLife(m) - 10);
                 bool shown = false; // le chiffre des dégâts
@@ -64,10 +61,7 @@ namespace Diplomatie
                 Data D = game.D;
                 Personnage P = D.getPerso();
                 D.teleport(0, new Point(10, 30));
-                int m = game.monster;
-                P.setType(m, 24); // le boss : au corps à corps, les alliés ne le tuent pas avant
-                P.setCarac(m);
-                D.teleport(m, new Point(14, 30));
+                int m = game.PlaceMonster(24, new Point(14, 30)); // le boss : au corps à corps, les alliés ne le tuent pas avant
                 bool spotted = false;
                 for (int i = 0; i < 300 && P.getLife(0) == P.getMaxLife(0); i++)
                 {

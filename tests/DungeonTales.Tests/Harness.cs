@@ -204,6 +204,16 @@ namespace Diplomatie
             }
         }
 
+        /// <summary>Le premier monstre devient un monstre du type donné, posé sur la case donnée</summary>
+        public int PlaceMonster(int type, Point pos)
+        {
+            int m = monster;
+            D.getPerso().setType(m, type);
+            D.getPerso().setCarac(m);
+            D.teleport(m, pos);
+            return m;
+        }
+
         public string saveFile
         {
             get { return Path.Combine(Environment.GetEnvironmentVariable("XDG_DATA_HOME"), gameName, "DungeonTales.sav"); }

@@ -19,7 +19,6 @@ namespace Diplomatie
         [DllImport(SDL)] static extern int SDL_JoystickAttachVirtual(int type, int naxes, int nbuttons, int nhats);
         [DllImport(SDL)] static extern IntPtr SDL_JoystickOpen(int index);
         [DllImport(SDL)] static extern int SDL_JoystickSetVirtualButton(IntPtr joystick, int button, byte value);
-        [DllImport(SDL)] static extern int SDL_JoystickSetVirtualAxis(IntPtr joystick, int axis, short value);
 
         public const int A = 0, B = 1, X = 2, Y = 3, Back = 4, Start = 6, LB = 9, RB = 10, Up = 11, Down = 12, Left = 13, Right = 14;
         readonly IntPtr joystick;
@@ -32,12 +31,6 @@ namespace Diplomatie
         public void Set(int button, bool down)
         {
             SDL_JoystickSetVirtualButton(joystick, button, (byte)(down ? 1 : 0));
-        }
-
-        public void Stick(short x, short y)
-        {
-            SDL_JoystickSetVirtualAxis(joystick, 0, x);
-            SDL_JoystickSetVirtualAxis(joystick, 1, y);
         }
     }
 

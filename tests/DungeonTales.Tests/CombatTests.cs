@@ -62,14 +62,16 @@ namespace Diplomatie
                 Personnage P = D.getPerso();
                 D.teleport(0, new Point(10, 30));
                 int m = game.PlaceMonster(24, new Point(14, 30)); // le boss : au corps à corps, les alliés ne le tuent pas avant
-                bool spotted = false;
-                for (int i = 0; i < 300 && P.getLife(0) == P.getMaxLife(0); i++)
+                bool spotted = false, hit = false; // les alliés, autour du héros, peuvent prendre le coup
+                for (int i = 0; i < 300 && !hit; i++)
                 {
                     game.Step();
                     spotted |= P.getEnnemyFound(m) > 0;
+                    for (int h = 0; h < 4; h++)
+                        hit |= P.getLife(h) < P.getMaxLife(h);
                 }
                 Assert.True(spotted); // le "!"
-                Assert.True(P.getLife(0) < P.getMaxLife(0));
+                Assert.True(hit);
             }
         }
 

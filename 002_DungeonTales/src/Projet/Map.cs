@@ -41,6 +41,7 @@ namespace Diplomatie
 		{
 			ground = new int [G.mapSize.X, G.mapSize.Y];
 			deco = new int [G.mapSize.X, G.mapSize.Y];
+			decoTiny = new int [G.mapSize.X, G.mapSize.Y];
 			perso = new int [G.mapSize.X, G.mapSize.Y];
 			trap = new int [G.mapSize.X, G.mapSize.Y];
 			voisin = new Point [G.mapSize.X, G.mapSize.Y,4];
@@ -73,6 +74,7 @@ namespace Diplomatie
 				for (int j = 0; j < G.mapSize.Y; j++) {
 					ground [i, j] = 0;
 					deco [i, j] = -1;
+					decoTiny [i, j] = -1;
 					perso [i, j] = -1;
 				}
 			}

@@ -10,7 +10,7 @@ namespace Diplomatie
         Data D;
         WindowManager WM;
         Color c = Color.White;
-        float scale = 2, rot = 0;
+        float scale = 1, rot = 0;
         public int groundNb = 21;
         private int persoNb = 26;
         private int chapterNb = 9;

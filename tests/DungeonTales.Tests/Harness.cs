@@ -168,7 +168,7 @@ namespace Diplomatie
             Step(180);
         }
 
-        /// <summary>Mode aléatoire : le héros va à côté d'un escalier, se tourne vers lui et appuie sur A</summary>
+        /// <summary>Mode aléatoire : le héros va à côté d'un escalier (ou d'un lit, sur le tutoriel), se tourne vers lui et appuie sur A</summary>
         public void TakeStair()
         {
             Map map = D.getMap();
@@ -176,7 +176,7 @@ namespace Diplomatie
             for (int i = 0; i < mapSize.X; i++)
                 for (int j = 0; j < mapSize.Y; j++)
                     for (int dir = 0; dir < 4; dir++)
-                        if (map.getGround(new Point(i, j)) == 8 && map.isFree(map.getVoisin(new Point(i, j), dir)))
+                        if ((map.getGround(new Point(i, j)) == 8 || map.getDeco(i, j) == 19) && map.isFree(map.getVoisin(new Point(i, j), dir)))
                         {
                             D.teleport(D.actualHero[0], map.getVoisin(new Point(i, j), dir));
                             Press(toward[dir]);

@@ -53,7 +53,6 @@ namespace Diplomatie
                 {
                     if (D.getPerso().isAlive(numP))
                     {
-                        int type = D.getPerso().getType(numP);
                         int tcamp = D.getPerso().getCamp(numP);
                         if ((camp[num] == 0 || camp[num] == 1) && tcamp == 2)
                         {

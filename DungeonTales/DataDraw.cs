@@ -299,7 +299,7 @@ namespace Diplomatie
                     if ((bullet_pos.X > start.X) && (bullet_pos.Y > start.Y) && (bullet_pos.X < end.X) && (bullet_pos.Y < end.Y))
                     {
                         pos.X = bullet_pos.X - pos_win.X - G.caseSize.X/2 + 5;
-                        pos.Y = bullet_pos.Y - pos_win.Y - G.caseSize.Y / 2 + 5; ;
+                        pos.Y = bullet_pos.Y - pos_win.Y - G.caseSize.Y / 2 + 5;
 
                         pos.X = pos.X + 15;
                         pos.Y = +10 + pos.Y;

@@ -292,8 +292,6 @@ namespace Diplomatie
 		internal void checkMenuPress(int player) {
 			Menu M = G.getMenu();
 			
-			int testStickY = checkNewStick(padNew[player].ThumbSticks.Left.Y, padOld[player].ThumbSticks.Left.Y);
-			
 			if (G.isStarted()) {
 				
 				if (M.getCurseur().Y < M.getButtonNb().Y - 1 && checkNewPress(player, "Down")) {
@@ -442,9 +440,7 @@ namespace Diplomatie
 		{
 			if (checkNewPress(player, "start"))
 			{
-				bool sucess = D.nextAlly(player, -1);
-
-				if (sucess)
+				if (D.nextAlly(player, -1))
 				{
 					D.friend = false;
 					D.playing[player] = true;
@@ -465,7 +461,6 @@ namespace Diplomatie
 				if (D.dialogue == -1 && D.transition == -1 && D.chapterAnim == -1) {
 					int wait = D.getPerso().getWait(hero);
 					int waitMax = D.getPerso().getWaitMax(hero);
-					int type = D.getPerso().getType(hero);
 					bool distAttack = D.getPerso().getDistAttack(hero);
 					
 					if (distAttack || wait >= waitMax) {

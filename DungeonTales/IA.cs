@@ -112,8 +112,6 @@ namespace Diplomatie
         //****************Private in the initialisation*****************
         public void resetPath(int num)
         {
-            int camp = D.getPerso().getCamp(num);
-            int type = D.getPerso().getType(num);
             listSize = 0;
             Point start = new Point(0, 0);
             Point end = new Point(G.mapSize.X, G.mapSize.Y);
@@ -194,8 +192,6 @@ namespace Diplomatie
         {
             bool ok = false;
             int type = D.getPerso().getType(perso);
-            int camp = D.getPerso().getCamp(perso);
-            bool dist = D.getPerso().getDistAttack(perso);
             Point pos = D.getPerso().getCasePos(perso);
             Point start = new Point(pos.X - 7, pos.Y - 7);
             Point end = new Point(pos.X + 7, pos.Y + 7);
@@ -219,8 +215,6 @@ namespace Diplomatie
         {
             bool ok = false;
             int type = D.getPerso().getType(perso);
-            int camp = D.getPerso().getCamp(perso);
-            bool dist = D.getPerso().getDistAttack(perso);
             Point pos = D.getPerso().getCasePos(perso);
             Point start = new Point(pos.X - 7, pos.Y - 7);
             Point end = new Point(pos.X + 7, pos.Y + 7);
@@ -259,7 +253,6 @@ namespace Diplomatie
             int numPerso = D.getMap().getPerso(pos);
             if (numPerso != -1)
             {
-                int type = D.getPerso().getType(numPerso);
                 int campEnnemy = D.getPerso().getCamp(numPerso);
                 if (((campPerso == 0 || campPerso == 1) && campEnnemy == 2) || ((campEnnemy == 0 || campEnnemy == 1) && campPerso == 2))
                 {
@@ -322,7 +315,6 @@ namespace Diplomatie
             int numT = D.getMap().getPerso(pos);
             if (numT != -1)
             {
-                int type = D.getPerso().getType(numT);
                 int campT = D.getPerso().getCamp(numT);
                 if (((campP == 0 || campP == 1) && campT == 2) || ((campT == 0 || campT == 1) && campP == 2))
                 {
@@ -567,15 +559,12 @@ namespace Diplomatie
             //sert de déclencheur pour la suite des opéeations
             int actualpos;
 
-            int type = D.getPerso().getType(num);
-            int camp = D.getPerso().getCamp(num);
             actualpos = searchList();
             int tmp;
             int count = 0;
             while (path[num, pos.X, pos.Y] == -1 && actualpos != -1 && count < 100)
             {
                 tmp = valList[actualpos];
-                int dif = distList[actualpos];
                 point = posList[actualpos];
                 if (D.getMap().inBorder(point))
                 {
@@ -612,8 +601,7 @@ namespace Diplomatie
         }
         void deleteFromList(int position)
         {
-            ref Point v = ref posList[position];
-            v = new Point(-1, -1);
+            posList[position] = new Point(-1, -1);
             valList[position] = -1;
             distList[position] = -1;
             if (position == listSize - 1)
@@ -655,8 +643,7 @@ namespace Diplomatie
                 }
 
                 distList[i] = dist;
-                ref Point posL = ref posList[i];
-                posL = pos;
+                posList[i] = pos;
                 valList[i] = val;
                 if (i == listSize)
                 {
@@ -753,7 +740,6 @@ namespace Diplomatie
                     int numT = D.getMap().getPerso(pNUm);
                     if (numT != -1)
                     {
-                        int type = D.getPerso().getType(numT);
                         int campT = D.getPerso().getCamp(numT);
                         if (((campP == 0 || campP == 1) && campT == 2) || ((campT == 0 || campT == 1) && campP == 2))
                         {
@@ -845,7 +831,6 @@ namespace Diplomatie
                     int numT = D.getMap().getPerso(pNUm);
                     if (numT != -1)
                     {
-                        int type = D.getPerso().getType(numT);
                         int campT = D.getPerso().getCamp(numT);
                         if (((campP == 0 || campP == 1) && campT == 2) || ((campT == 0 || campT == 1) && campP == 2))
                         {

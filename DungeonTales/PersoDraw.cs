@@ -61,7 +61,6 @@ namespace Diplomatie
 						int persoNum = D.getMap().getPerso (new Point(i, j));
 						if (persoNum != -1) {
 							int wait = D.getPerso().getWait(persoNum);
-							Point pos = D.getPerso().getPos(persoNum);
 							int type = D.getPerso().getType(persoNum);
 							bool isDistAttack = D.getPerso().getDistAttack(persoNum);
 							if (!isDistAttack && wait < 20)
@@ -82,7 +81,6 @@ namespace Diplomatie
 			for (int j = 0; j < 8; j++) {
 				Point result = D.getPerso().getDegats(numP, j);
 				if (result.Y >= 0) {
-					int type = D.getPerso().getType(numP);
 					Vector2 posResult = new Vector2(pos.X-6, pos.Y-13-(40-result.Y));
 					if (result.X > 0) {
 						DS.DrawTexte(batch, ""+result.X, posResult, Color.Red, 0.35f);

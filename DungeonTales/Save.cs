@@ -55,8 +55,7 @@ namespace Diplomatie
                 string filename = Path.Combine(container.Path, name);
                 FileStream stream = File.Open(filename, FileMode.Open,FileAccess.Read);
                 XmlSerializer xml = new XmlSerializer(typeof(Save));
-                Save temp = (Save) xml.Deserialize(stream);
-                save = temp;
+                save = (Save) xml.Deserialize(stream);
 
                 stream.Close();
                 container.Dispose();

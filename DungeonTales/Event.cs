@@ -15,7 +15,7 @@ namespace Diplomatie
             this.G = G;
             this.D = D;
             chapter = new string[50, 5];
-            setEvenTexte();
+            setEventTexte();
             setChapterText();
         }
 
@@ -29,7 +29,7 @@ namespace Diplomatie
             return done[num];
         }
 
-        public void setEvenTexte()
+        public void setEventTexte()
         {
             Texte test = G.Content.Load<Texte>("event");
             int width = test.blockSize.X;

@@ -955,16 +955,16 @@ namespace Diplomatie
             D.dialogue = -1;
         }
 
-        private void loadEvent(int even)
+        private void loadEvent(int eventNum)
         {
-            if (eventDone[even])
+            if (eventDone[eventNum])
             {
-                if (even == 22)
+                if (eventNum == 22)
                 {
                     D.getPerso().setCamp(25, 2);
                     return;
                 }
-                if (even == 99)
+                if (eventNum == 99)
                 {
                     D.teleport(6, new Point(39, 39));
                 }
@@ -1042,13 +1042,13 @@ namespace Diplomatie
             return eventDone[j];
         }
 
-        public void doEvent(int even)
+        public void doEvent(int eventNum)
         {
-            bool notDone = !eventDone[even];
+            bool notDone = !eventDone[eventNum];
             int hero = D.actualHero[D.firstHero];
             if (D.dialogue != -1)
             {
-                if (even == 17 && notDone)
+                if (eventNum == 17 && notDone)
                 {
                     for (int i = 12; i < 16; i++)
                     {
@@ -1064,15 +1064,15 @@ namespace Diplomatie
                     }
                     D.getPerso().setMapNum(hero, 6);
                     D.teleport(hero, new Point(2, 31));
-                    eventDone[even] = true;
+                    eventDone[eventNum] = true;
                 }
-                else if (even == 28 && notDone)
+                else if (eventNum == 28 && notDone)
                 {
                     D.teleport(hero, new Point(7, 16));
                     D.getPerso().setMapNum(hero, 16);
-                    eventDone[even] = true;
+                    eventDone[eventNum] = true;
                 }
-                else if (even == 18 && notDone)
+                else if (eventNum == 18 && notDone)
                 {
                     for (int i = 4; i <= 11; i++)
                     {
@@ -1082,78 +1082,78 @@ namespace Diplomatie
                     D.getPerso().setMapNum(hero, 10);
                     D.teleport(hero, new Point(14, 17));
                     D.getPerso().setLife(hero, 1);
-                    eventDone[even] = true;
+                    eventDone[eventNum] = true;
                 }
-                else if (even == 19)
+                else if (eventNum == 19)
                 {
                     if (notDone)
                     {
                         D.getPerso().setMapNum(hero, 12);
                         D.teleport(hero, new Point(4, 18));
-                        eventDone[even] = true;
+                        eventDone[eventNum] = true;
                     }
                 }
             }
             else
             {
-                if (even < 12)
+                if (eventNum < 12)
                 {
-                    D.dialogue = even;
+                    D.dialogue = eventNum;
                 }
-                if (even == 12)
+                if (eventNum == 12)
                 {
                     if (!eventDone[13])
                     {
-                        D.dialogue = even;
+                        D.dialogue = eventNum;
                     }
                     else
                     {
                         D.dialogue = 16;
                     }
                 }
-                else if (even == 15 && notDone)
+                else if (eventNum == 15 && notDone)
                 {
                     D.dialogue = 13;
                     D.dialoguePerso = -1;
-                    eventDone[even] = true;
+                    eventDone[eventNum] = true;
                 }
-                else if (even == 16)
+                else if (eventNum == 16)
                 {
                     D.getPerso().setMapNum(hero, 1);
                     D.teleport(hero, new Point(1, 18));
                 }
-                else if (even == 17)
+                else if (eventNum == 17)
                 {
                     D.dialogue = 37;
                     D.dialoguePerso = 17;
                 }
-                else if (even == 18)
+                else if (eventNum == 18)
                 {
                     D.dialogue = 42;
                     D.dialoguePerso = 16;
                 }
-                else if (even == 19)
+                else if (eventNum == 19)
                 {
                     D.dialogue = 44;
                     D.dialoguePerso = 26;
                 }
-                else if (even == 20 && notDone)
+                else if (eventNum == 20 && notDone)
                 {
-                    eventDone[even] = true;
+                    eventDone[eventNum] = true;
                     D.dialogue = 33;
                     D.dialoguePerso = -1;
                 }
-                else if (even == 21)
+                else if (eventNum == 21)
                 {
                     D.getPerso().setMapNum(0, 2);
                     D.teleport(0, new Point(26, 26));
                 }
-                else if (even == 22)
+                else if (eventNum == 22)
                 {
                     D.getPerso().setMapNum(hero, 0);
                     D.teleport(hero, new Point(1, 15));
                 }
-                else if (even == 23)
+                else if (eventNum == 23)
                 {
                     if (D.getPerso().isAlive(4) && D.getPerso().getCamp(4) == -1)
                     {
@@ -1169,38 +1169,38 @@ namespace Diplomatie
                         }
                     }
                 }
-                else if (even == 24 && notDone)
+                else if (eventNum == 24 && notDone)
                 {
                     D.dialogue = 35;
                     D.dialoguePerso = -1;
-                    eventDone[even] = true;
+                    eventDone[eventNum] = true;
                 }
-                else if (even == 25 && notDone)
+                else if (eventNum == 25 && notDone)
                 {
                     if (alive[D.mapNum, 0])
                     {
                         D.dialogue = 36;
                         D.dialoguePerso = 4;
-                        eventDone[even] = true;
+                        eventDone[eventNum] = true;
                     }
                 }
-                else if (even == 26 && notDone)
+                else if (eventNum == 26 && notDone)
                 {
                     D.dialogue = 38;
                     D.dialoguePerso = -1;
-                    eventDone[even] = true;
+                    eventDone[eventNum] = true;
                 }
-                else if (even == 27)
+                else if (eventNum == 27)
                 {
                     D.dialogue = 39;
                     D.dialoguePerso = -1;
                 }
-                else if (even == 28)
+                else if (eventNum == 28)
                 {
                     D.dialogue = 40;
                     D.dialoguePerso = 40;
                 }
-                else if (even == 29)
+                else if (eventNum == 29)
                 {
                     if (!D.friend)
                     {
@@ -1215,36 +1215,36 @@ namespace Diplomatie
                         D.dialogue = 51;
                     }
                 }
-                else if (even == 30 && notDone)
+                else if (eventNum == 30 && notDone)
                 {
                     D.dialogue = 43;
                     D.dialoguePerso = -1;
-                    eventDone[even] = true;
+                    eventDone[eventNum] = true;
                 }
-                else if (even == 31 && notDone)
+                else if (eventNum == 31 && notDone)
                 {
                     D.setChapterAnim(6);
                     D.teleport(2, new Point(4, 18));
                     D.getPerso().setMapNum(2, 12);
                     D.getPerso().setLife(4, -1);
-                    eventDone[even] = true;
+                    eventDone[eventNum] = true;
                 }
-                else if (even == 32)
+                else if (eventNum == 32)
                 {
                     D.getPerso().setMapNum(hero, 13);
                     D.teleport(hero, new Point(25, 5));
                 }
-                else if (even == 33)
+                else if (eventNum == 33)
                 {
                     D.teleport(hero, new Point(15, 5));
                     D.getPerso().setMapNum(hero, 12);
                 }
-                else if (even == 34)
+                else if (eventNum == 34)
                 {
                     D.getPerso().setMapNum(hero, 14);
                     D.teleport(hero, new Point(2, 4));
                 }
-                else if (even == 35)
+                else if (eventNum == 35)
                 {
                     if (D.dialoguePerso != -1 && D.getPerso().isAlive(D.dialoguePerso))
                     {
@@ -1255,12 +1255,12 @@ namespace Diplomatie
                         }
                     }
                 }
-                else if (even == 36)
+                else if (eventNum == 36)
                 {
                     D.teleport(hero, new Point(7, 1));
                     D.getPerso().setMapNum(hero, 14);
                 }
-                else if (even == 37)
+                else if (eventNum == 37)
                 {
                     if (D.dialoguePerso != -1 && D.getPerso().isAlive(D.dialoguePerso))
                     {
@@ -1271,43 +1271,43 @@ namespace Diplomatie
                         D.dialogue = 47;
                     }
                 }
-                else if (even == 38)
+                else if (eventNum == 38)
                 {
                     D.getPerso().setMapNum(hero, 15);
                     D.teleport(hero, new Point(3, 38));
                 }
-                else if (even == 39)
+                else if (eventNum == 39)
                 {
                     D.getPerso().setMapNum(hero, 13);
                     D.teleport(hero, new Point(14, 17));
                 }
-                else if (even == 40)
+                else if (eventNum == 40)
                 {
                     D.teleport(hero, new Point(5, 28));
                     D.getPerso().setMapNum(hero, 2);
                 }
-                else if (even == 41 && notDone)
+                else if (eventNum == 41 && notDone)
                 {
                     D.dialogue = 48;
                     D.dialoguePerso = -1;
-                    eventDone[even] = true;
+                    eventDone[eventNum] = true;
                 }
-                else if (even == 42)
+                else if (eventNum == 42)
                 {
                     D.teleport(hero, new Point(3, 22));
                     D.getPerso().setMapNum(hero, 14);
                 }
-                else if (even == 43)
+                else if (eventNum == 43)
                 {
                     D.teleport(hero, new Point(13, 28));
                     D.getPerso().setMapNum(hero, 3);
                 }
-                else if (even == 44)
+                else if (eventNum == 44)
                 {
                     D.teleport(hero, new Point(4, 4));
                     D.getPerso().setMapNum(hero, 16);
                 }
-                else if (even == 45)
+                else if (eventNum == 45)
                 {
                     if (D.dialoguePerso != -1 && D.getPerso().isAlive(D.dialoguePerso))
                     {
@@ -1318,12 +1318,12 @@ namespace Diplomatie
                         D.dialogue = 49;
                     }
                 }
-                else if (even == 46)
+                else if (eventNum == 46)
                 {
                     D.getPerso().setMapNum(hero, 15);
                     D.teleport(hero, new Point(36, 6));
                 }
-                else if (even == 47)
+                else if (eventNum == 47)
                 {
                     if (D.dialoguePerso != -1 && D.getPerso().isAlive(D.dialoguePerso))
                     {
@@ -1333,12 +1333,12 @@ namespace Diplomatie
                         D.dialogue = 50;
                     }
                 }
-                else if (even == 48)
+                else if (eventNum == 48)
                 {
                     D.getPerso().setMapNum(hero, 17);
                     D.teleport(hero, new Point(15, 27));
                 }
-                else if (even == 49)
+                else if (eventNum == 49)
                 {
                     if (D.getPerso().isAlive(4))
                     {
@@ -1346,7 +1346,7 @@ namespace Diplomatie
                         D.getPerso().setCamp(4, 1);
                     }
                 }
-                else if (even == 50)
+                else if (eventNum == 50)
                 {
                     if (D.getPerso().isAlive(4))
                     {
@@ -1355,17 +1355,17 @@ namespace Diplomatie
                         D.getPerso().setLife(4, 0);
                     }
                 }
-                else if (even == 51)
+                else if (eventNum == 51)
                 {
                     D.getPerso().setMapNum(hero, 15);
                     D.teleport(hero, new Point(10, 1));
                 }
-                else if (even == 52)
+                else if (eventNum == 52)
                 {
                     D.teleport(hero, new Point(16, 17));
                     D.getPerso().setMapNum(hero, 16);
                 }
-                else if (even == 53)
+                else if (eventNum == 53)
                 {
                     if (!eventDone[54])
                     {
@@ -1388,18 +1388,18 @@ namespace Diplomatie
                         D.getPerso().setCamp(i + 4, 2);
                     }
                 }
-                else if (even == 54)
+                else if (eventNum == 54)
                 {
                     D.dialogue = 55;
-                    eventDone[even] = true;
+                    eventDone[eventNum] = true;
                 }
-                else if (even == 55)
+                else if (eventNum == 55)
                 {
                     D.dialogue = 54;
                     D.dialoguePerso = 4;
-                    eventDone[even] = true;
+                    eventDone[eventNum] = true;
                 }
-                else if (even == 56)
+                else if (eventNum == 56)
                 {
                     for (int k = 13; k < 17; k++)
                     {
@@ -1414,64 +1414,64 @@ namespace Diplomatie
                     }
                     D.getMap().setDeco(new Point(19, 17), 17);
                 }
-                else if (even == 57)
+                else if (eventNum == 57)
                 {
                     if (D.getPerso().isAlive(4) || D.getPerso().isAlive(5) || D.getPerso().isAlive(6))
                     {
                         D.dialogue = 56;
-                        eventDone[even] = true;
+                        eventDone[eventNum] = true;
                         D.getPerso().setLife(4, -1);
                         D.getPerso().setLife(5, -1);
                         D.getPerso().setLife(6, -1);
                     }
                 }
-                else if (even == 58)
+                else if (eventNum == 58)
                 {
                     D.getPerso().setMapNum(hero, 5);
                     D.teleport(hero, new Point(1, 34));
                 }
-                else if (even == 59)
+                else if (eventNum == 59)
                 {
                     D.teleport(hero, new Point(28, 24));
                     D.getPerso().setMapNum(hero, 17);
                 }
-                else if (even == 60)
+                else if (eventNum == 60)
                 {
                     D.getPerso().setMapNum(hero, 6);
                     D.teleport(hero, new Point(36, 2));
                 }
-                else if (even == 61)
+                else if (eventNum == 61)
                 {
                     D.teleport(hero, new Point(6, 4));
                     D.getPerso().setMapNum(hero, 5);
                 }
-                else if (even == 62)
+                else if (eventNum == 62)
                 {
                     D.teleport(hero, new Point(15, 15));
                     D.getPerso().setMapNum(hero, 7);
                     D.teleport(hero, new Point(19, 14));
                 }
-                else if (even == 63)
+                else if (eventNum == 63)
                 {
                     D.teleport(hero, new Point(1, 10));
                     D.getPerso().setMapNum(hero, 18);
                 }
-                else if (even == 64)
+                else if (eventNum == 64)
                 {
                     D.teleport(hero, new Point(2, 10));
                     D.getPerso().setMapNum(hero, 18);
                 }
-                else if (even == 65)
+                else if (eventNum == 65)
                 {
                     D.getPerso().setMapNum(hero, 17);
                     D.teleport(hero, new Point(26, 3));
                 }
-                else if (even == 66)
+                else if (eventNum == 66)
                 {
                     D.getPerso().setMapNum(hero, 6);
                     D.teleport(hero, new Point(38, 4));
                 }
-                else if (even == 67)
+                else if (eventNum == 67)
                 {
                     if (D.dialoguePerso != -1 && D.getPerso().isAlive(D.dialoguePerso))
                     {
@@ -1482,42 +1482,42 @@ namespace Diplomatie
                         D.dialogue = 57;
                     }
                 }
-                else if (even == 68)
+                else if (eventNum == 68)
                 {
                     D.getPerso().setMapNum(hero, 19);
                     D.teleport(hero, new Point(3, 21));
                 }
-                else if (even == 69)
+                else if (eventNum == 69)
                 {
                     D.getPerso().setMapNum(hero, 6);
                     D.teleport(hero, new Point(36, 6));
                 }
-                else if (even == 70)
+                else if (eventNum == 70)
                 {
                     D.getPerso().setMapNum(hero, 8);
                     D.teleport(hero, new Point(35, 35));
                 }
-                else if (even == 71)
+                else if (eventNum == 71)
                 {
                     D.getPerso().setCamp(4, 1);
                     D.dialogue = 58;
                 }
-                else if (even == 72)
+                else if (eventNum == 72)
                 {
                     if (D.getPerso().isAlive(4))
                     {
                         D.dialoguePerso = 4;
                         D.dialogue = 59;
-                        eventDone[even] = true;
+                        eventDone[eventNum] = true;
                         D.getPerso().setLife(4, -1);
                     }
                 }
-                else if (even == 73)
+                else if (eventNum == 73)
                 {
                     D.teleport(hero, new Point(5, 25));
                     D.getPerso().setMapNum(hero, 7);
                 }
-                else if (even == 74)
+                else if (eventNum == 74)
                 {
                     if (D.getPerso().isAlive(4))
                     {
@@ -1526,12 +1526,12 @@ namespace Diplomatie
                         D.dialogue = 60;
                     }
                 }
-                else if (even == 75)
+                else if (eventNum == 75)
                 {
                     D.teleport(hero, new Point(17, 17));
                     D.getPerso().setMapNum(hero, 18);
                 }
-                else if (even == 76)
+                else if (eventNum == 76)
                 {
                     if (D.getPerso().isAlive(4))
                     {
@@ -1540,7 +1540,7 @@ namespace Diplomatie
                         D.dialogue = 61;
                     }
                 }
-                else if (even == 77)
+                else if (eventNum == 77)
                 {
                     if (D.dialoguePerso != -1 && D.getPerso().isAlive(D.dialoguePerso))
                     {
@@ -1551,36 +1551,36 @@ namespace Diplomatie
                         D.dialogue = 62;
                     }
                 }
-                else if (even == 78)
+                else if (eventNum == 78)
                 {
                     D.teleport(hero, new Point(5, 5));
                     D.getPerso().setMapNum(hero, 20);
                     D.teleport(hero, new Point(37, 37));
                 }
-                else if (even == 79)
+                else if (eventNum == 79)
                 {
                     D.teleport(hero, new Point(5, 5));
                     D.getPerso().setMapNum(hero, 8);
                     D.teleport(hero, new Point(18, 1));
                 }
-                else if (even == 80)
+                else if (eventNum == 80)
                 {
                     D.teleport(hero, new Point(5, 5));
                     D.getPerso().setMapNum(hero, 19);
                     D.teleport(hero, new Point(27, 27));
                 }
-                else if (even == 81)
+                else if (eventNum == 81)
                 {
                     D.teleport(hero, new Point(5, 5));
                     D.getPerso().setMapNum(hero, 20);
                     D.teleport(hero, new Point(22, 38));
                 }
-                else if (even == 82)
+                else if (eventNum == 82)
                 {
                     D.teleport(hero, new Point(3, 3));
                     D.getPerso().setMapNum(hero, 21);
                 }
-                else if (even == 83)
+                else if (eventNum == 83)
                 {
                     if (D.dialoguePerso != -1 && D.getPerso().isAlive(D.dialoguePerso))
                     {
@@ -1588,7 +1588,7 @@ namespace Diplomatie
                         D.dialogue = 63;
                     }
                 }
-                else if (even == 84)
+                else if (eventNum == 84)
                 {
                     if (D.dialoguePerso != -1 && D.getPerso().isAlive(D.dialoguePerso))
                     {
@@ -1596,12 +1596,12 @@ namespace Diplomatie
                         D.dialogue = 61;
                     }
                 }
-                else if (even == 85)
+                else if (eventNum == 85)
                 {
                     D.teleport(hero, new Point(12, 5));
                     D.getPerso().setMapNum(hero, 20);
                 }
-                else if (even == 86)
+                else if (eventNum == 86)
                 {
                     if (D.getPerso().isAlive(4) || D.getPerso().isAlive(6) || D.getPerso().isAlive(7))
                     {
@@ -1630,22 +1630,22 @@ namespace Diplomatie
                         D.getMap().setDeco(new Point(7, y), 0);
                     }
                 }
-                else if (even == 87)
+                else if (eventNum == 87)
                 {
                     D.teleport(hero, new Point(26, 4));
                     D.getPerso().setMapNum(hero, 22);
                 }
-                else if (even == 88)
+                else if (eventNum == 88)
                 {
                     D.teleport(hero, new Point(3, 19));
                     D.getPerso().setMapNum(hero, 21);
                 }
-                else if (even == 89)
+                else if (eventNum == 89)
                 {
                     D.teleport(hero, new Point(10, 2));
                     D.getPerso().setMapNum(hero, 23);
                 }
-                else if (even == 90)
+                else if (eventNum == 90)
                 {
                     if (D.dialoguePerso != -1 && D.getPerso().isAlive(D.dialoguePerso))
                     {
@@ -1657,16 +1657,16 @@ namespace Diplomatie
                         D.dialogue = 65;
                     }
                 }
-                else if (even == 91 && notDone)
+                else if (eventNum == 91 && notDone)
                 {
                     if (hero == 2)
                     {
-                        eventDone[even] = true;
+                        eventDone[eventNum] = true;
                         D.dialogue = 25;
                         D.dialoguePerso = -1;
                     }
                 }
-                else if (even == 92)
+                else if (eventNum == 92)
                 {
                     if (hero == 0)
                     {
@@ -1688,7 +1688,7 @@ namespace Diplomatie
                         }
                     }
                 }
-                else if (even == 93)
+                else if (eventNum == 93)
                 {
                     if (hero == 0)
                     {
@@ -1710,13 +1710,13 @@ namespace Diplomatie
                         }
                     }
                 }
-                else if (even == 95 && notDone)
+                else if (eventNum == 95 && notDone)
                 {
                     D.dialogue = 16;
                     D.dialoguePerso = -1;
-                    eventDone[even] = true;
+                    eventDone[eventNum] = true;
                 }
-                else if (even == 96)
+                else if (eventNum == 96)
                 {
                     if (hero == 0)
                     {
@@ -1730,13 +1730,13 @@ namespace Diplomatie
                         }
                     }
                 }
-                else if (even == 97)
+                else if (eventNum == 97)
                 {
                     D.dialogue = 18;
                     D.dialoguePerso = -1;
-                    eventDone[even] = true;
+                    eventDone[eventNum] = true;
                 }
-                else if (even == 98)
+                else if (eventNum == 98)
                 {
                     if (eventDone[97] && D.actualHero[D.firstHero] == 0)
                     {
@@ -1799,39 +1799,39 @@ namespace Diplomatie
                         }
                     }
                 }
-                else if (even == 99 && notDone)
+                else if (eventNum == 99 && notDone)
                 {
                     if (hero == 3)
                     {
                         D.dialogue = 20;
                         D.dialoguePerso = -1;
-                        eventDone[even] = true;
+                        eventDone[eventNum] = true;
                         D.getPerso().setLife(14, 1);
                         D.teleport(14, new Point(4, 25));
                         D.teleport(6, new Point(0, 0));
-                        eventDone[even] = true;
+                        eventDone[eventNum] = true;
                     }
                 }
-                else if (even == 100 && notDone)
+                else if (eventNum == 100 && notDone)
                 {
                     if (hero == 3)
                     {
                         D.dialogue = 21;
                         D.getPerso().setCamp(14, 1);
                         D.dialoguePerso = -1;
-                        eventDone[even] = true;
+                        eventDone[eventNum] = true;
                     }
                 }
-                else if (even == 102 && notDone)
+                else if (eventNum == 102 && notDone)
                 {
                     if (hero == 2)
                     {
                         D.dialogue = 24;
                         D.dialoguePerso = -1;
-                        eventDone[even] = true;
+                        eventDone[eventNum] = true;
                     }
                 }
-                else if (even == 103 && notDone)
+                else if (eventNum == 103 && notDone)
                 {
                     if (hero == 1)
                     {
@@ -1842,30 +1842,30 @@ namespace Diplomatie
                         D.teleport(6, new Point(25, 25));
                         D.dialogue = 26;
                         D.dialoguePerso = 3;
-                        eventDone[even] = true;
+                        eventDone[eventNum] = true;
                     }
                 }
-                else if (even == 104 && !eventDone[105])
+                else if (eventNum == 104 && !eventDone[105])
                 {
                     D.dialogue = 29;
                 }
-                else if (even == 105 && notDone)
+                else if (eventNum == 105 && notDone)
                 {
                     D.dialogue = 30;
                     D.dialoguePerso = -1;
-                    eventDone[even] = true;
+                    eventDone[eventNum] = true;
                 }
-                else if (even == 106)
+                else if (eventNum == 106)
                 {
                     D.teleport(hero, new Point(12, 3));
                     D.getPerso().setMapNum(hero, 22);
                 }
-                else if (even == 107)
+                else if (eventNum == 107)
                 {
                     D.getPerso().setMapNum(hero, 11);
                     D.teleport(hero, new Point(20, 1));
                 }
-                else if (even == 108)
+                else if (eventNum == 108)
                 {
                     if (D.dialoguePerso != -1 && D.getPerso().isAlive(D.dialoguePerso))
                     {
@@ -1880,27 +1880,27 @@ namespace Diplomatie
                         D.dialogue = 66;
                     }
                 }
-                else if (even == 109)
+                else if (eventNum == 109)
                 {
                     D.teleport(hero, new Point(10, 18));
                     D.getPerso().setMapNum(hero, 23);
                 }
-                else if (even == 110)
+                else if (eventNum == 110)
                 {
                     D.teleport(hero, new Point(27, 15));
                     D.getPerso().setMapNum(hero, 10);
                 }
-                else if (even == 111)
+                else if (eventNum == 111)
                 {
                     D.teleport(hero, new Point(15, 28));
                     D.getPerso().setMapNum(hero, 9);
                 }
-                else if (even == 112)
+                else if (eventNum == 112)
                 {
                     D.teleport(hero, new Point(20, 10));
                     D.getPerso().setMapNum(hero, 11);
                 }
-                else if (even == 113)
+                else if (eventNum == 113)
                 {
                     if (D.dialoguePerso != -1 && D.getPerso().isAlive(D.dialoguePerso))
                     {
@@ -1911,7 +1911,7 @@ namespace Diplomatie
                         D.dialogue = 67;
                     }
                 }
-                else if (even == 114)
+                else if (eventNum == 114)
                 {
                     if (D.dialoguePerso != -1 && D.getPerso().isAlive(D.dialoguePerso))
                     {
@@ -1926,7 +1926,7 @@ namespace Diplomatie
                         D.dialogue = 68;
                     }
                 }
-                else if (even == 115)
+                else if (eventNum == 115)
                 {
                     D.dialogue = 69;
                     D.dialoguePerso = -1;
@@ -1938,29 +1938,29 @@ namespace Diplomatie
                     {
                         D.getPerso().setLife(i + 4, -1);
                     }
-                    eventDone[even] = true;
+                    eventDone[eventNum] = true;
                 }
-                else if (even == 116)
+                else if (eventNum == 116)
                 {
                     for (int i = 6; i < 11; i++)
                     {
                         D.getPerso().setLife(i + 4, -1);
                     }
-                    eventDone[even] = true;
+                    eventDone[eventNum] = true;
                 }
-                else if (even == 117)
+                else if (eventNum == 117)
                 {
                     D.getPerso().setMapNum(hero, 10);
                     D.teleport(hero, new Point(27, 15));
                 }
-                else if (even == 118 && hero == 1)
+                else if (eventNum == 118 && hero == 1)
                 {
                     D.dialoguePerso = -1;
                     D.dialogue = 70;
-                    eventDone[even] = true;
+                    eventDone[eventNum] = true;
                 }
             }
-            lastEvent = even;
+            lastEvent = eventNum;
         }
 
         private void addObstacle(Point pos, int type)

@@ -44,14 +44,14 @@ namespace Diplomatie
         public void launch(int i)
         {
             Point actualpos = D.getPerso().getCasePos(i);
-            Point actualobj = D.getPerso().getObjectif2(i);
+            Point actualobj = D.getPerso().getObjectif(i);
             int type = D.getPerso().getType(i);
             if (type != 23)
             {
                 if (path[i, actualpos.X, actualpos.Y] == -1)
                 {
                     searchObjectif(i);
-                    gotoObjectif1(i);
+                    nextObjectif(i);
                 }
                 else
                 {
@@ -451,7 +451,7 @@ namespace Diplomatie
         }
         void gotoObjectif(int num)
         {
-            Point obj = D.getPerso().getObjectif2(num);
+            Point obj = D.getPerso().getObjectif(num);
             Point pos = D.getPerso().getPos(num);
             Point objCase = new Point(obj.X, obj.Y);
             objCase.X /= G.caseSize.X;
@@ -460,7 +460,7 @@ namespace Diplomatie
             {
                 if (obj != pos)
                 {
-                    gotoObjectif2(num);
+                    moveToObjectif(num);
                 }
                 else if (obj == pos)
                 {
@@ -472,7 +472,7 @@ namespace Diplomatie
                     }
                     else
                     {
-                        gotoObjectif1(num);
+                        nextObjectif(num);
                     }
                 }
             }
@@ -483,22 +483,22 @@ namespace Diplomatie
             }
 
         }
-        void gotoObjectif2(int num)
+        void moveToObjectif(int num)
         {
             Point pos = D.getPerso().getPos(num);
-            Point objObjectif = D.getPerso().getObjectif2(num);
+            Point obj = D.getPerso().getObjectif(num);
             Point objCase = new Point();
-            objCase.X = objObjectif.X / G.caseSize.X;
-            objCase.Y = objObjectif.Y / G.caseSize.Y;
+            objCase.X = obj.X / G.caseSize.X;
+            objCase.Y = obj.Y / G.caseSize.Y;
             int numArr = D.getMap().getPerso(objCase);
             if (D.getMap().isFree(objCase) || num == numArr)
             {
-                Point shortWay = getShortestWay(objObjectif, pos);
+                Point shortWay = getShortestWay(obj, pos);
                 D.getPerso().setDirection(num, shortWay);
                 D.movePerso(num, shortWay);
             }
         }
-        void gotoObjectif1(int num)
+        void nextObjectif(int num)
         {
             Point pos = D.getPerso().getCasePos(num);
             int dir = 0;
@@ -517,8 +517,8 @@ namespace Diplomatie
             }
             if (newVal != path[num, pos.X, pos.Y])
             {
-                Point objectif2 = D.getMap().getVoisin(pos, dir);
-                D.getPerso().setObjectif2(num, objectif2);
+                Point objectif = D.getMap().getVoisin(pos, dir);
+                D.getPerso().setObjectif(num, objectif);
             }
             else
             {
@@ -733,11 +733,11 @@ namespace Diplomatie
 
             for (int dir = 0; dir < 4; dir++)
             {
-                Point pNUm = D.getMap().getVoisin(posP, dir);
+                Point voisin = D.getMap().getVoisin(posP, dir);
                 int range = 0;
-                while (pNUm.X != -1 && !D.getMap().isBlocked(pNUm) && range < 5)
+                while (voisin.X != -1 && !D.getMap().isBlocked(voisin) && range < 5)
                 {
-                    int numT = D.getMap().getPerso(pNUm);
+                    int numT = D.getMap().getPerso(voisin);
                     if (numT != -1)
                     {
                         int campT = D.getPerso().getCamp(numT);
@@ -750,7 +750,7 @@ namespace Diplomatie
                             }
                         }
                     }
-                    pNUm = D.getMap().getVoisin(pNUm, dir);
+                    voisin = D.getMap().getVoisin(voisin, dir);
                     range++;
                 }
             }
@@ -784,10 +784,10 @@ namespace Diplomatie
             Point posP = D.getPerso().getCasePos(numP);
             for (int dir = 0; dir < 4; dir++)
             {
-                Point pNUm = D.getMap().getVoisin(posP, dir);
-                if (pNUm.X != -1)
+                Point voisin = D.getMap().getVoisin(posP, dir);
+                if (voisin.X != -1)
                 {
-                    int numT = D.getMap().getPerso(pNUm);
+                    int numT = D.getMap().getPerso(voisin);
                     if (numT != -1)
                     {
                         int campT = D.getPerso().getCamp(numT);
@@ -825,10 +825,10 @@ namespace Diplomatie
             Point posP = D.getPerso().getCasePos(numP);
             for (int dir = 0; dir < 4; dir++)
             {
-                Point pNUm = D.getMap().getVoisin(posP, dir);
-                if (pNUm.X != -1)
+                Point voisin = D.getMap().getVoisin(posP, dir);
+                if (voisin.X != -1)
                 {
-                    int numT = D.getMap().getPerso(pNUm);
+                    int numT = D.getMap().getPerso(voisin);
                     if (numT != -1)
                     {
                         int campT = D.getPerso().getCamp(numT);

@@ -15,7 +15,7 @@ namespace Diplomatie
         private int[] power;
         private bool[] alive;
         private bool[] distAttack;
-        private Point[] objectif2;
+        private Point[] objectif;
         private int[] XP, level;
         private bool[] follow;
         private float[] ennemyFound;
@@ -46,7 +46,7 @@ namespace Diplomatie
             dir = new int[max];
             alive = new bool[max];
             distAttack = new bool[max];
-            objectif2 = new Point[max];
+            objectif = new Point[max];
             XP = new int[max];
             level = new int[max];
             wait = new int[max];
@@ -69,7 +69,7 @@ namespace Diplomatie
                 {
                     wait[i] = 0;
                     alive[i] = false;
-                    objectif2[i]=new Point(-1,-1);
+                    objectif[i]=new Point(-1,-1);
                     ennemyFound[i] = -1;
                 }
 
@@ -412,9 +412,9 @@ namespace Diplomatie
 
         private void doMove(int num, Point pos2, Point casePos2)
         {
-            if (objectif2[num].X <= pos2.X + vitesse[num]/2  && objectif2[num].X >= pos2.X - vitesse[num]/2  && objectif2[num].Y <= pos2.Y + vitesse[num]/2  && objectif2[num].Y >= pos2.Y - vitesse[num]/2 )
+            if (objectif[num].X <= pos2.X + vitesse[num]/2  && objectif[num].X >= pos2.X - vitesse[num]/2  && objectif[num].Y <= pos2.Y + vitesse[num]/2  && objectif[num].Y >= pos2.Y - vitesse[num]/2 )
                 {
-                    pos[num] = objectif2[num];
+                    pos[num] = objectif[num];
                 }
                 else
                 {
@@ -523,18 +523,18 @@ namespace Diplomatie
 
         internal void attack(int num)
         {
-            Point et = getCasePos(num);
+            Point here = getCasePos(num);
             int type = D.getPerso().getType(num);
             if (type == 2 || type ==6)
             {
                 int trap = 3;
                 if (type == 6) trap++;
                 if (camp[num] == 2) trap -= 2;
-                D.getMap().setTrap(et, trap); 
+                D.getMap().setTrap(here, trap); 
             }
             int dir = getDirection(num);
 
-            Point cible = D.getMap().getVoisin(et, dir);
+            Point cible = D.getMap().getVoisin(here, dir);
             
 
             if (cible.X != -1)
@@ -586,28 +586,28 @@ namespace Diplomatie
 
         }
 
-        internal Point getObjectif2(int num)
+        internal Point getObjectif(int num)
         {
-            return objectif2[num];
+            return objectif[num];
         }
 
-        internal void setObjectif2(int num, Point obj2)
+        internal void setObjectif(int num, Point obj)
         {
-            if (obj2.X != -1)
+            if (obj.X != -1)
             {
-                objectif2[num].X = obj2.X * G.caseSize.X + G.caseSize.X / 2;
-                objectif2[num].Y = obj2.Y * G.caseSize.Y + G.caseSize.Y / 2;
+                objectif[num].X = obj.X * G.caseSize.X + G.caseSize.X / 2;
+                objectif[num].Y = obj.Y * G.caseSize.Y + G.caseSize.Y / 2;
             }
             else
             {
-                objectif2[num].X = -1;
-                objectif2[num].Y = -1;
+                objectif[num].X = -1;
+                objectif[num].Y = -1;
             }
         }
 
         internal void resetObjectif(int num)
         {
-            objectif2[num] = new Point(-1, -1);
+            objectif[num] = new Point(-1, -1);
         }
 
         internal bool isAlive(int num)
@@ -645,10 +645,10 @@ namespace Diplomatie
         internal void addXP(int ANum, int DNum)
         {
             XP[ANum] += strengh[DNum]/10;
-            int myLvl=strengh[ANum];
-            if (XP[ANum] >= myLvl && level[ANum]<9)
+            int xpNeeded=strengh[ANum];
+            if (XP[ANum] >= xpNeeded && level[ANum]<9)
             {
-                XP[ANum] -= myLvl;
+                XP[ANum] -= xpNeeded;
                 level[ANum]++;
                 strengh[ANum] += strengh[ANum] / 10;
             }
@@ -733,21 +733,21 @@ namespace Diplomatie
 
         private void addDegats(int num, int val)
         {
-            bool k = false;
+            bool placed = false;
             for(int i=0; i<8; i++)
             {
-                if (k == false && degats[num, i].Y<=0)
+                if (placed == false && degats[num, i].Y<=0)
                 {
                     degats[num, i].X = val;
                     degats[num, i].Y = 30;
-                    k = true;
+                    placed = true;
                 }
             }
-            if (!k)
+            if (!placed)
             {
                 degats[num, 0].X = val;
                 degats[num, 0].Y = 30;
-                k = true;
+                placed = true;
             }
         }
 

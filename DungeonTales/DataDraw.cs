@@ -280,36 +280,36 @@ namespace Diplomatie
 
             Point start = WM.getStart();
             Point end = WM.getEnd();
-            Point pos_win = WM.getPos();
+            Point winPos = WM.getPos();
 
             Bullet bullet = D.getBullet();
 
-            Vector2 bullet_pos;
+            Vector2 bulletPos;
 
             for (int i = 0; i < bullet.getNB(); i++)
                 if (bullet.isAlive(i))
                 {
-                    int bullet_dir = bullet.getDir(i);
+                    int bulletDir = bullet.getDir(i);
                     DS.setRectangle(DS.IBullet[1]);
 
                     int type = bullet.getType(i);
-                    bullet_pos = bullet.getPos(i);
+                    bulletPos = bullet.getPos(i);
 
 
-                    if ((bullet_pos.X > start.X) && (bullet_pos.Y > start.Y) && (bullet_pos.X < end.X) && (bullet_pos.Y < end.Y))
+                    if ((bulletPos.X > start.X) && (bulletPos.Y > start.Y) && (bulletPos.X < end.X) && (bulletPos.Y < end.Y))
                     {
-                        pos.X = bullet_pos.X - pos_win.X - G.caseSize.X/2 + 5;
-                        pos.Y = bullet_pos.Y - pos_win.Y - G.caseSize.Y / 2 + 5;
+                        pos.X = bulletPos.X - winPos.X - G.caseSize.X/2 + 5;
+                        pos.Y = bulletPos.Y - winPos.Y - G.caseSize.Y / 2 + 5;
 
                         pos.X = pos.X + 15;
                         pos.Y = +10 + pos.Y;
 
 
                         float angle =0;
-                        if (bullet_dir == 0) angle = (float)Math.PI/4;
-                        if (bullet_dir == 1) angle = (float)Math.PI*3/4;
-                        if (bullet_dir == 2) angle = (float)Math.PI*7/4;
-                        if (bullet_dir == 3) angle = (float)Math.PI*5/4;
+                        if (bulletDir == 0) angle = (float)Math.PI/4;
+                        if (bulletDir == 1) angle = (float)Math.PI*3/4;
+                        if (bulletDir == 2) angle = (float)Math.PI*7/4;
+                        if (bulletDir == 3) angle = (float)Math.PI*5/4;
 
                         pos = G.newPos(pos);
                         DS.draw(batch, DS.IBullet[type], pos, Color.White, 0.6f,angle);

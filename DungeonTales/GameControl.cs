@@ -59,8 +59,8 @@ namespace Diplomatie
 
         private bool checkNewPress(int player, string s)
         {
-            bool b = false;
-            bool b2 = false;
+            bool button = false;
+            bool stick = false;
 
               /* Vérifier le stick */
 
@@ -70,45 +70,45 @@ namespace Diplomatie
             /* Vérifier le bouton en fonction de la direction du stick */
 
             if (s.CompareTo("start") == 0)
-                b = checkNewPress(padNew[player].Buttons.Start, padOld[player].Buttons.Start);
+                button = checkNewPress(padNew[player].Buttons.Start, padOld[player].Buttons.Start);
             if (s.CompareTo("Left") == 0)
             {
                 if (testStickX == 1)
-                    b2 = true;
-                b = checkNewPress(padNew[player].DPad.Left, padOld[player].DPad.Left);
+                    stick = true;
+                button = checkNewPress(padNew[player].DPad.Left, padOld[player].DPad.Left);
             }
             if (s.CompareTo("Right") == 0)
             {
                 if (testStickX == -1)
-                    b2 = true;
-                b = checkNewPress(padNew[player].DPad.Right, padOld[player].DPad.Right);
+                    stick = true;
+                button = checkNewPress(padNew[player].DPad.Right, padOld[player].DPad.Right);
             }
             if (s.CompareTo("Up") == 0)
             {
                 if (testStickY == -1)
-                    b2 = true;
-                b = checkNewPress(padNew[player].DPad.Up, padOld[player].DPad.Up);
+                    stick = true;
+                button = checkNewPress(padNew[player].DPad.Up, padOld[player].DPad.Up);
             }
             if (s.CompareTo("Down") == 0)
             {
                 if (testStickY == 1)
-                    b2 = true;
-                b = checkNewPress(padNew[player].DPad.Down, padOld[player].DPad.Down);
+                    stick = true;
+                button = checkNewPress(padNew[player].DPad.Down, padOld[player].DPad.Down);
             }
             if (s.CompareTo("LB") == 0)
-                b = checkNewPress(padNew[player].Buttons.LeftShoulder, padOld[player].Buttons.LeftShoulder);
+                button = checkNewPress(padNew[player].Buttons.LeftShoulder, padOld[player].Buttons.LeftShoulder);
             if (s.CompareTo("RB") == 0)
-                b = checkNewPress(padNew[player].Buttons.RightShoulder, padOld[player].Buttons.RightShoulder);
+                button = checkNewPress(padNew[player].Buttons.RightShoulder, padOld[player].Buttons.RightShoulder);
             if (s.CompareTo("A") == 0)
-                b = checkNewPress(padNew[player].Buttons.A, padOld[player].Buttons.A);
+                button = checkNewPress(padNew[player].Buttons.A, padOld[player].Buttons.A);
             if (s.CompareTo("B") == 0)
-                b = checkNewPress(padNew[player].Buttons.B, padOld[player].Buttons.B);
+                button = checkNewPress(padNew[player].Buttons.B, padOld[player].Buttons.B);
             if (s.CompareTo("X") == 0)
-                b = checkNewPress(padNew[player].Buttons.X, padOld[player].Buttons.X);
+                button = checkNewPress(padNew[player].Buttons.X, padOld[player].Buttons.X);
             if (s.CompareTo("Y") == 0)
-                b = checkNewPress(padNew[player].Buttons.Y, padOld[player].Buttons.Y);
+                button = checkNewPress(padNew[player].Buttons.Y, padOld[player].Buttons.Y);
 
-            if (b || b2)
+            if (button || stick)
             {
                 return true;
             }
@@ -120,8 +120,8 @@ namespace Diplomatie
         
         private bool checkPress(int player, string s)
         {
-            bool b = false;
-            bool b2 = false;
+            bool button = false;
+            bool stick = false;
 
               /* Vérifier le stick */
 
@@ -131,51 +131,51 @@ namespace Diplomatie
             /* Vérifier le bouton en fonction de la direction du stick */
             
             if (s.CompareTo("start") == 0)
-                b = checkPress(padNew[player].Buttons.Start);
+                button = checkPress(padNew[player].Buttons.Start);
             if (s.CompareTo("back") == 0)
-                b = checkPress(padNew[player].Buttons.Back);
+                button = checkPress(padNew[player].Buttons.Back);
             if (s.CompareTo("Left") == 0)
             {
                 if (testStickX == 1)
-                    b2 = true;
-                b = checkPress(padNew[player].DPad.Left);
+                    stick = true;
+                button = checkPress(padNew[player].DPad.Left);
             }
             if (s.CompareTo("Right") == 0)
             {
                 if (testStickX == -1)
-                    b2 = true;
-                b = checkPress(padNew[player].DPad.Right);
+                    stick = true;
+                button = checkPress(padNew[player].DPad.Right);
             }
             if (s.CompareTo("Up") == 0)
             {
                 if (testStickY == -1)
-                    b2 = true;
-                b = checkPress(padNew[player].DPad.Up);
+                    stick = true;
+                button = checkPress(padNew[player].DPad.Up);
             }
             if (s.CompareTo("Down") == 0)
             {
                 if (testStickY == 1)
-                    b2 = true;
-                b = checkPress(padNew[player].DPad.Down);
+                    stick = true;
+                button = checkPress(padNew[player].DPad.Down);
             }
             if (s.CompareTo("A") == 0)
-                b = checkPress(padNew[player].Buttons.A);
+                button = checkPress(padNew[player].Buttons.A);
             if (s.CompareTo("B") == 0)
-                b = checkPress(padNew[player].Buttons.B);
+                button = checkPress(padNew[player].Buttons.B);
             if (s.CompareTo("X") == 0)
-                b = checkPress(padNew[player].Buttons.X);
+                button = checkPress(padNew[player].Buttons.X);
             if (s.CompareTo("Y") == 0)
-                b = checkPress(padNew[player].Buttons.Y);
+                button = checkPress(padNew[player].Buttons.Y);
             if (s.CompareTo("LB") == 0)
-                b = checkPress(padNew[player].Buttons.LeftShoulder);
+                button = checkPress(padNew[player].Buttons.LeftShoulder);
             if (s.CompareTo("RB") == 0)
-                b = checkPress(padNew[player].Buttons.RightShoulder);
+                button = checkPress(padNew[player].Buttons.RightShoulder);
             if (s.CompareTo("LT") == 0)
-                b = (padNew[player].Triggers.Left != 0);
+                button = (padNew[player].Triggers.Left != 0);
             if (s.CompareTo("RT") == 0)
-                b = (padNew[player].Triggers.Right != 0);
+                button = (padNew[player].Triggers.Right != 0);
 
-            if (b || b2)
+            if (button || stick)
             {
                 return true;
             }
@@ -465,14 +465,14 @@ namespace Diplomatie
 					
 					if (distAttack || wait >= waitMax) {
 						
-                        float testsoluration = padNew[player].ThumbSticks.Left.X;
-                        if (testsoluration < 0)
-                            testsoluration = -testsoluration;
+                        float testX = padNew[player].ThumbSticks.Left.X;
+                        if (testX < 0)
+                            testX = -testX;
                         float testY = padNew[player].ThumbSticks.Left.Y;
                         if (testY < 0)
                             testY = -testY;
                         
-                        if (testsoluration >= testY)
+                        if (testX >= testY)
                         {
 		                    if (checkPress(player, "Up"))
 								D.moveHero(player, new Point(0, -1));

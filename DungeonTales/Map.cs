@@ -127,10 +127,10 @@ namespace Diplomatie
 		
 		internal bool inBorder(Point pos)
 		{
-			bool span = true;
+			bool inside = true;
 			if (pos.X < 0 || pos.Y < 0 || pos.X > G.mapSize.X-1 || pos.Y > G.mapSize.Y-1)
-				span = false;
-			return span;
+				inside = false;
+			return inside;
 		}
 		
 		internal bool decoFree(Point pos)
@@ -287,7 +287,7 @@ namespace Diplomatie
 			}
 		}
 		
-		internal void setBlocked2()
+		internal void setStairBlocked()
 		{
 			for (int i = 0; i < G.mapSize.X; i++) {
 				for (int j = 0; j < G.mapSize.Y; j++) {
@@ -329,8 +329,8 @@ namespace Diplomatie
 		{
 			if (deco [pos.X, pos.Y] == 19 || deco [pos.X, pos.Y] == 27) {
 				for (int i = 0; i < 4; i++) {
-					int a = D.getPerso().getMapNum(i);
-					if (D.firstHero != i && a == D.mapNum) {
+					int numMap = D.getPerso().getMapNum(i);
+					if (D.firstHero != i && numMap == D.mapNum) {
 						D.teleport(i, from);
 					}
 				}

@@ -26,19 +26,19 @@ namespace Diplomatie
             Point start = WM.getStartCase();
             Point end = WM.getEndCase();
             Point startPos = WM.getPos();  
-            Point casePosSlave;
-            Vector2 screenPosSlave=new Vector2();
+            Point casePos;
+            Vector2 screenPos=new Vector2();
             for (int i = start.X; i < end.X; i++)
             {
                 for (int j = start.Y; j < end.Y; j++)
                 {
-                    casePosSlave = new Point(i, j);
-                    screenPosSlave = new Vector2(i * G.caseSize.X - startPos.X, j * G.caseSize.Y - startPos.Y);
-                    screenPosSlave = G.newPos(screenPosSlave);
-                    if (D.getMap().inBorder(casePosSlave))
+                    casePos = new Point(i, j);
+                    screenPos = new Vector2(i * G.caseSize.X - startPos.X, j * G.caseSize.Y - startPos.Y);
+                    screenPos = G.newPos(screenPos);
+                    if (D.getMap().inBorder(casePos))
                     {
                         /******************* Dessin du sol **********************/
-                        int trap = D.getMap().getTrap(casePosSlave);
+                        int trap = D.getMap().getTrap(casePos);
                        
                         Color c = Color.White;
                         if (trap == 1)
@@ -54,9 +54,9 @@ namespace Diplomatie
                             c = Color.CornflowerBlue;
                         }
              
-                        int sol = map.getGround(casePosSlave);
+                        int sol = map.getGround(casePos);
                         DS.setRectangle(DS.IGround[0]);
-                        DS.draw(batch, DS.IGround[sol], screenPosSlave, c, 1f, 0f);
+                        DS.draw(batch, DS.IGround[sol], screenPos, c, 1f, 0f);
                        
                         
                         
@@ -64,21 +64,21 @@ namespace Diplomatie
                         int deco = map.getDeco(i, j);
                         if (deco != -1)
                         {
-                            drawDeco(batch, screenPosSlave, deco);
+                            drawDeco(batch, screenPos, deco);
                         }
                         /*************** Dessin de la deco tiny *****************/
                         int decoTiny = map.getDecoTiny(i, j);
                         if (decoTiny != -1)
                         {
-                            drawDecoTiny(batch, screenPosSlave, decoTiny);
+                            drawDecoTiny(batch, screenPos, decoTiny);
                         }
 
                         /******************* Dessin de l'ombre **********************/
-                        int shadow = D.getMap().getShadow(casePosSlave);
+                        int shadow = D.getMap().getShadow(casePos);
                         
                         if (shadow != -1)
                         {
-                            drawShadow(batch, screenPosSlave, shadow);
+                            drawShadow(batch, screenPos, shadow);
                         }
                     }
                     else
@@ -103,17 +103,17 @@ namespace Diplomatie
                    
                         DS.setRectangle(DS.IGround[0]);
                         int sol = map.getGround(pos2);
-                        DS.draw(batch, DS.IGround[sol], screenPosSlave, Color.LightGray, 1f, 0f);
+                        DS.draw(batch, DS.IGround[sol], screenPos, Color.LightGray, 1f, 0f);
                         int deco = map.getDeco(pos2);
                         if (deco != -1)
                         {
-                            drawDeco(batch, screenPosSlave, deco);
+                            drawDeco(batch, screenPos, deco);
                         }
                         
                         int shadow = D.getMap().getShadow(pos2);
                         if (shadow != -1)
                         {
-                            drawShadow(batch, screenPosSlave, shadow);
+                            drawShadow(batch, screenPos, shadow);
                         }
                     }
                 }

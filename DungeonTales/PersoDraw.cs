@@ -199,21 +199,21 @@ namespace Diplomatie
 			return numero;
 		}
 
-		private Color getPlayerColor(int persoNum)
+		private Color getPlayerColor(int player)
 		{
-			if (persoNum == 0)
+			if (player == 0)
 			{
 				return Color.Yellow;
 			}
-			else if (persoNum == 1)
+			else if (player == 1)
 			{
 				return Color.Blue;
 			}
-			else if (persoNum == 2)
+			else if (player == 2)
 			{
 				return Color.Green;
 			}
-			else if (persoNum == 3)
+			else if (player == 3)
 			{
 				return Color.Red;
 			}

@@ -67,8 +67,8 @@ namespace Diplomatie
 							{
 								DS.setRectangle(DS.IAttack[0], wait/5, 0, 5, 1);
 								Vector2 target = getCible(persoNum);
-								int IAttackType = D.getTypeAttaqueCorps(type);
-								DS.draw(batch, DS.IAttack[IAttackType], target, Color.White, 0.25f, 0);
+								int attackType = D.getTypeAttaqueCorps(type);
+								DS.draw(batch, DS.IAttack[attackType], target, Color.White, 0.25f, 0);
 							}
 						}
 					}

@@ -48,19 +48,25 @@ namespace Diplomatie
         internal void charger()
         {
             if (device != null && device.IsConnected ) { 
+            FileStream stream = null;
             try
             {
                 container = device.OpenContainer(G.gameName);
                 
                 string filename = Path.Combine(container.Path, name);
-                FileStream stream = File.Open(filename, FileMode.Open,FileAccess.Read);
+                stream = File.Open(filename, FileMode.Open,FileAccess.Read);
                 XmlSerializer xml = new XmlSerializer(typeof(Save));
                 save = (Save) xml.Deserialize(stream);
-
-                stream.Close();
-                container.Dispose();
+                music = save.music;
+                sound = save.sound;
+                if (music) D.getSoundManager().playMusic(); else D.getSoundManager().stopMusic();
                            }
             catch { }
+            finally
+            {
+                if (stream != null) stream.Close();
+                if (container != null) container.Dispose();
+            }
 
 
             loadData();
@@ -71,26 +77,34 @@ namespace Diplomatie
         {
             MAJData();
             save.setData(mapNum, life, pos, actualHero, persoAlive, triggerDone);
+            save.setData(music, sound);
             if (device != null && device.IsConnected ) 
             {
+             FileStream stream = null;
              try
              { 
                 container = device.OpenContainer(G.gameName);
                 string filename = Path.Combine(container.Path, name);
-                if (File.Exists(filename))
-                {
-
-                   File.Delete(filename);
-                }
-                FileStream stream = File.OpenWrite(filename);
+                // on écrit à côté : l'ancienne sauvegarde reste tant que la nouvelle n'est pas complète
+                stream = File.Create(filename + ".tmp");
   
                 XmlSerializer xml = new XmlSerializer(typeof(Save));
                 xml.Serialize(stream, save);
 
                 stream.Close();
-                container.Dispose();
+                if (File.Exists(filename))
+                {
+
+                   File.Delete(filename);
+                }
+                File.Move(filename + ".tmp", filename);
                }
                catch { }
+               finally
+               {
+                   if (stream != null) stream.Close();
+                   if (container != null) container.Dispose();
+               }
            } else
             {
                 G.pause = true;

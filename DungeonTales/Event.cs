@@ -56,7 +56,7 @@ namespace Diplomatie
             int height = test.blockSize.Y;
             chapter = new string[height, width];
 
-            for (int i = 0; i < height; i++)
+            for (int i = 0; i < done.Length; i++)
                 done[i] = false;
 
             for (int y = 0; y < height; y++)
@@ -80,7 +80,7 @@ namespace Diplomatie
 
         internal void reset()
         {
-            for (int i = 0; i < 100; i++)
+            for (int i = 0; i < done.Length; i++)
                 done[i] = false;
         }
 

@@ -395,7 +395,7 @@ namespace Diplomatie
 				}
 				else if (M.getPage() == 6) {
 					if (checkNewPress(player, "A")) {
-						if (M.getCurseur().X < M.getButtonNb().X) {
+						if (M.getCurseur().X < M.getButtonNb().X - 1) {
 							M.moveCurseurX(1);
 						}
 						else {

@@ -159,7 +159,7 @@ namespace Diplomatie
         }
         bool setObjectif(int perso)
         {
-            Random r = new Random();
+            Random r = D.getRandom();
             bool ok = false;
             int camp = D.getPerso().getCamp(perso);
             if (!ok)
@@ -574,7 +574,7 @@ namespace Diplomatie
                         p = D.getMap().getVoisin(point, a);
                         if (D.getMap().inBorder(p) && D.getMap().isFree(p, num))
                         {
-                            if (path[num, p.X, p.Y] == -1 || path[num, p.X, p.Y] > tmp)//on change seulement si le chemin
+                            if (path[num, p.X, p.Y] == -1 || path[num, p.X, p.Y] > tmp + 1)//on change seulement si le chemin
                             {
                                 //est plus court que le cemin actuel
                                 path[num, p.X, p.Y] = tmp + 1;

@@ -516,7 +516,7 @@ namespace Diplomatie
             addPerso(20, new Point(10, 10), 1, 2, 0);
             addPerso(20, new Point(10, 30), 1, 2, 0);
             addPerso(20, new Point(30, 10), 1, 2, 0);
-            addPerso(20, new Point(30, 10), 1, 2, 0);
+            addPerso(20, new Point(30, 30), 1, 2, 0);
             addPerso(20, new Point(20, 20), 1, 2, 5);
             addTrigger(0, new Point(19, 0), 109);
             addTrigger(0, new Point(20, 0), 109);
@@ -657,7 +657,7 @@ namespace Diplomatie
             addTrigger(1, new Point(34, 9), 45);
             addTrigger(1, new Point(35, 10), 45);
             addTrigger(1, new Point(35, 11), 45);
-            addTrigger(1, new Point(35, 10), 45);
+            addTrigger(1, new Point(35, 12), 45);
             addTrigger(1, new Point(37, 3), 45);
             addTrigger(1, new Point(2, 34), 42);
             addTrigger(0, new Point(9, 0), 43);

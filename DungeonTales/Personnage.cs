@@ -382,7 +382,7 @@ namespace Diplomatie
                 if (D.getMap().isFree(casePos,num))
                 {
 
-                if ( num>4 || inScreen(num))
+                if ( num>3 || inScreen(num))
                 {
                     casePos.X = newPos.X / G.caseSize.X;
                     casePos.Y = newPos.Y / G.caseSize.Y;

@@ -85,7 +85,7 @@ namespace Diplomatie
         internal void playMusic(int num)
         {
             if (G.getSaveManager().getMusic()){
-                MediaPlayer.Play(song[songNum]);
+                MediaPlayer.Play(song[num]);
             }
             musicStart = (int)G.secondes;
             playing = true;

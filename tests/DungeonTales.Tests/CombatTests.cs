@@ -76,6 +76,19 @@ namespace Diplomatie
         }
 
         [Fact]
+        public void The_first_monster_moves_even_off_screen()
+        {
+            using (TestGame game = new TestGame())
+            {
+                game.NewRandom();
+                game.D.teleport(0, new Point(2, 2));
+                game.D.teleport(4, new Point(35, 35)); // le monstre de la case 4, loin de l'écran
+                game.Step();
+                Assert.NotEqual(new Point(-1, -1), game.D.getPerso().move(4, new Point(-1, 0)));
+            }
+        }
+
+        [Fact]
         public void A_trap_hurts_who_walks_on_it_and_the_thief_lays_one()
         {
             using (TestGame game = new TestGame())

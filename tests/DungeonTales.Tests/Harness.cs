@@ -133,6 +133,17 @@ namespace Diplomatie
             Press(Pad.A);
         }
 
+        /// <summary>Options, depuis le menu : la musique puis le son coupés, B y revient</summary>
+        public void MusicAndSoundOff()
+        {
+            Press(Pad.Right);
+            Press(Pad.A);
+            Press(Pad.A);
+            Press(Pad.Down);
+            Press(Pad.A);
+            Press(Pad.B);
+        }
+
         /// <summary>Story, New game : la partie commence en pause, A la lance</summary>
         public void NewStory()
         {

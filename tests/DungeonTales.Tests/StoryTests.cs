@@ -1,5 +1,6 @@
 using System.IO;
 using Microsoft.Xna.Framework;
+using Microsoft.Xna.Framework.Media;
 using Xunit;
 
 namespace Diplomatie
@@ -65,6 +66,24 @@ namespace Diplomatie
         }
 
         [Fact]
+        public void Each_person_of_a_map_has_its_own_cell_and_each_guard_answers()
+        {
+            using (TestGame game = new TestGame())
+            {
+                game.NewStory();
+                Data D = game.D;
+                D.getPerso().setMapNum(0, 11);
+                Assert.NotEqual(-1, D.getMap().getPerso(new Point(30, 30))); // les quatre coins
+                D.getPerso().setMapNum(0, 15);
+                D.teleport(0, new Point(35, 13));
+                D.getPerso().setDirection(0, 3);
+                game.Press(Pad.A); // le garde (35,12) : événement 45
+                Assert.Equal(49, D.dialogue);
+                Assert.Equal(2, D.getPerso().getCamp(24));
+            }
+        }
+
+        [Fact]
         public void A_turns_the_chapter_screens_until_the_chapter_ends()
         {
             using (TestGame game = new TestGame())
@@ -91,10 +110,11 @@ namespace Diplomatie
         {
             using (TestGame game = new TestGame())
             {
-                game.TutorialNight();
+                game.TutorialNight(); // sauvé avec la musique et le son
                 game.Press(Pad.Start);
                 game.Press(Pad.Back);
                 Assert.True(game.inMenu);
+                game.MusicAndSoundOff();
                 game.Press(Pad.A);
                 game.Press(Pad.Down);
                 game.Press(Pad.A);
@@ -105,6 +125,9 @@ namespace Diplomatie
                 Assert.Equal(new Point(17, 20), D.getPerso().getCasePos(3));
                 Assert.Equal(0, D.getPerso().getMapNum(0));
                 Assert.True(D.getMapInfo().getEventDone(97));
+                Assert.True(game.getSaveManager().getMusic());
+                Assert.True(game.getSaveManager().getSound());
+                Assert.Equal(MediaState.Playing, MediaPlayer.State);
             }
         }
 
@@ -123,6 +146,11 @@ namespace Diplomatie
                 game.Press(Pad.A); // aucune sauvegarde : aucun héros en vie
                 Assert.True(game.inMenu);
                 Assert.Equal(1, game.getMenu().getPage());
+                File.WriteAllText(game.saveFile, "DungeonTales");
+                game.Press(Pad.Down);
+                game.Press(Pad.A); // une sauvegarde illisible : de même, et le fichier est rendu
+                Assert.True(game.inMenu);
+                File.Open(game.saveFile, FileMode.Open, FileAccess.ReadWrite, FileShare.None).Close();
             }
         }
     }

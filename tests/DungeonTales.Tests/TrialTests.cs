@@ -70,12 +70,7 @@ namespace Diplomatie
             using (TestGame game = new TestGame())
             {
                 game.ToMenu();
-                game.Press(Pad.Right);
-                game.Press(Pad.A);
-                game.Press(Pad.A);
-                game.Press(Pad.Down);
-                game.Press(Pad.A);
-                game.Press(Pad.B);
+                game.MusicAndSoundOff();
                 game.Press(Pad.Left);
                 game.Press(Pad.A);
                 game.Press(Pad.A);
